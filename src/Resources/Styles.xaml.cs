@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Calnenor.SYROREL.UI.Resources
+{
+	[XamlFilePath("Resources/Styles.xaml")]
+	public partial class Styles : ResourceDictionary
+	{
+		public Styles ()
+		{
+			// Loads the entries from Styles.xaml; without it the dictionary stays empty.
+			InitializeComponent ();
+		}
+	}
+}
