@@ -1,11 +1,9 @@
-using MvvmCross.Forms.Bindings.Attributes;
 using MvvmCross.Forms.Presenters.Attributes;
 using Calnenor.SYROREL.Core.Enums;
 using Calnenor.SYROREL.Core.ViewModels;
 using Calnenor.SYROREL.UI.Types;
 using Calnenor.SYROREL.UI.Views;
 using Calnenor.SYROREL.UI.Views.Validated;
-using PanCardView.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
@@ -23,7 +21,7 @@ namespace Calnenor.SYROREL.UI.Pages
         {
 			InitializeComponent();
 			// An empty title leaves only the arrow on back buttons of pages pushed from here.
-			NavigationPage.SetBackButtonTitle(this, "");
+			Xamarin.Forms.NavigationPage.SetBackButtonTitle(this, "");
         }
 
 	    protected override StatusBarStyle PreferredStatusBarStyle()

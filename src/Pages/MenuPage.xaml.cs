@@ -1,6 +1,5 @@
 using MvvmCross.Forms.Presenters.Attributes;
 using Calnenor.SYROREL.Core.ViewModels;
-using Calnenor.SYROREL.UI.Helpers;
 using Calnenor.SYROREL.UI.Types;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
@@ -19,7 +18,7 @@ namespace Calnenor.SYROREL.UI.Pages
             InitializeComponent();
 
             // Empty back title: pages pushed from here show only the back arrow.
-            NavigationPage.SetBackButtonTitle(this, "");
+            Xamarin.Forms.NavigationPage.SetBackButtonTitle(this, "");
             SetPageStyle();
         }
 

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 
 namespace Calnenor.SYROREL.UI.Pages
 {
-	[MvxModalPresentation(WrapInNavigationPage = true)]
     public partial class SelectSeatPage : BaseContentPage<SelectSeatViewModel>
     {
         /// <summary>
@@ -23,7 +22,7 @@ namespace Calnenor.SYROREL.UI.Pages
         {
             var label = new Label
             {
-                FontFamily = (string)FindResource("GlyphFontFamily"),
+                FontFamily = (OnPlatform<string>)FindResource("GlyphFontFamily"),
                 Text = glyph,
                 FontSize = 20,
                 TextColor = (Color)FindResource("PrimaryGrey"),

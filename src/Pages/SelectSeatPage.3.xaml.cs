@@ -1,16 +1,13 @@
 using System;
 using FFImageLoading.Svg.Forms;
 using MvvmCross.Forms.Presenters.Attributes;
-using Calnenor.SYROREL.Core.Extensions;
 using Calnenor.SYROREL.Core.Models.CheckIn;
 using Calnenor.SYROREL.Core.ViewModels;
-using Calnenor.SYROREL.UI.Components;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Calnenor.SYROREL.UI.Pages
 {
-    [MvxModalPresentation(WrapInNavigationPage = true)]
     public partial class SelectSeatPage : BaseContentPage<SelectSeatViewModel>
     {
         public SelectSeatPage()
@@ -83,11 +80,11 @@ namespace Calnenor.SYROREL.UI.Pages
             };
             Grid.SetRow(seatImage, 0);
             Grid.SetColumn(seatImage, 0);
-            // SeatStatus is turned into an image path by the shared SeatStatusToResourcePath
+            // SeatStatus is turned into an image path by the page's SeatStatusToResourcePath
             // converter, so any change in status values must be reflected in that resource.
             seatImage.SetBinding(FFImageLoading.Forms.CachedImage.SourceProperty, new Binding("SeatStatus")
             {
-                Converter = (IValueConverter)Application.Current.Resources["SeatStatusToResourcePath"]
+                Converter = (IValueConverter)FindStaticResource("SeatStatusToResourcePath")
             });
 
             var seatLabel = new Label()

@@ -8,14 +8,8 @@ using Xamarin.Forms.Xaml;
 namespace Calnenor.SYROREL.UI.Pages
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [MvxModalPresentation(WrapInNavigationPage = true)]
     public partial class SelectSeatPage : BaseContentPage<SelectSeatViewModel>
     {
-        public SelectSeatPage()
-        {
-            InitializeComponent();
-        }
-
         private DataTemplate CreateSeatRowTemplate()
         {
             // The factory runs once for each row, so every row gets its own grid and lines.
@@ -69,20 +63,6 @@ namespace Calnenor.SYROREL.UI.Pages
 
                 return row;
             });
-        }
-
-        /// <summary>
-        /// Page resources win over application resources. A key found in neither throws rather than
-        /// returning null.
-        /// </summary>
-        private object FindStaticResource(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-            {
-                return value;
-            }
-
-            return Application.Current.Resources[key];
         }
     }
 

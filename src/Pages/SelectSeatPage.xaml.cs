@@ -1,21 +1,37 @@
 using Xamarin.Forms;
 using System;
 using Xamarin.Forms.Xaml;
-using Calnenor.SYROREL.UI.Resources.FontAwesome;
 using Xamarin.Forms.PlatformConfiguration;
 using MvvmCross.Forms.Presenters.Attributes;
-using Calnenor.SYROREL.UI.Constants;
 using Calnenor.SYROREL.UI.Converters;
 using Calnenor.SYROREL.UI.Templates;
 using Calnenor.SYROREL.Core.ViewModels;
 using MvvmCross.Forms.Views;
 using FFImageLoading.Svg.Forms;
+using Rg.Plugins.Popup.Services;
 
 namespace Calnenor.SYROREL.UI.Pages
 {
     [MvxModalPresentation(WrapInNavigationPage = true)]
     public partial class SelectSeatPage : BaseContentPage<SelectSeatViewModel>
     {
+        private StackLayout parentStack;
+
+        private object LoadLeftExitTemplate() => LeftGlyphTemplate.CreateContent();
+        private object LoadRightExitTemplate() => RightGlyphTemplate.CreateContent();
+        private object LoadLeftWindowTemplate() => GetFirstColumn();
+        private object LoadRightWindowTemplate() => GetLastColumn();
+        private object LoadRemovedSeatTemplate() => GetRow();
+        private object LoadAisleTemplate() => GetRowLabel();
+        private object LoadSeatTemplate() => GetSeat();
+        private object LoadRowTemplate() => CreateSeatRowTemplate().CreateContent();
+
+        private async void TravellerSelectorTapped(object sender, EventArgs e)
+        {
+            // The popup shares this page's view model, so the traveller chosen there is the one seated here.
+            await PopupNavigation.Instance.PushAsync(new SelectTravellerPopup(ViewModel));
+        }
+
         /// <summary>
         /// Each resource is added before it is looked up, so moving a lookup above its
         /// Resources.Add falls through to application resources.
@@ -104,7 +120,7 @@ namespace Calnenor.SYROREL.UI.Pages
 
             var travellerIcon = new Label
             {
-                FontFamily = (string)FindStaticResource("GlyphFontFamily"),
+                FontFamily = (OnPlatform<string>)FindStaticResource("GlyphFontFamily"),
                 Text = "\uF111",
                 FontSize = 40,
                 TextColor = (Color)FindStaticResource("Blue5"),
@@ -150,7 +166,7 @@ namespace Calnenor.SYROREL.UI.Pages
 
             var travellerSelector = new Label
             {
-                FontFamily = (string)FindStaticResource("GlyphFontFamily"),
+                FontFamily = (OnPlatform<string>)FindStaticResource("GlyphFontFamily"),
                 Text = "\uE804",
                 FontSize = 40,
                 TextColor = (Color)FindStaticResource("PrimaryWhite"),
@@ -167,7 +183,7 @@ namespace Calnenor.SYROREL.UI.Pages
 
             var helpIcon = new Label
             {
-                FontFamily = (string)FindStaticResource("GlyphFontFamily"),
+                FontFamily = (OnPlatform<string>)FindStaticResource("GlyphFontFamily"),
                 Text = "\uE803",
                 FontSize = 35,
                 TextColor = (Color)FindStaticResource("PrimaryWhite"),
@@ -313,7 +329,7 @@ namespace Calnenor.SYROREL.UI.Pages
 
             var closeHelpIcon = new Label
             {
-                FontFamily = (string)FindStaticResource("GlyphFontFamily"),
+                FontFamily = (OnPlatform<string>)FindStaticResource("GlyphFontFamily"),
                 Text = "\uE805",
                 FontSize = 30,
                 TextColor = (Color)FindStaticResource("PrimaryGreen"),

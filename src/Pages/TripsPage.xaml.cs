@@ -17,7 +17,7 @@ namespace Calnenor.SYROREL.UI.Pages
             // InitializeComponent, which is what assigns that field.
             base.PullToRefresh = PullToRefresh;
             
-            NavigationPage.SetBackButtonTitle(this, string.Empty);
+            Xamarin.Forms.NavigationPage.SetBackButtonTitle(this, string.Empty);
         }
 
         protected override void OnAppearing()

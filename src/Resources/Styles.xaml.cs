@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Calnenor.SYROREL.UI.Resources
 {
-	[XamlFilePath("Resources/Styles.xaml")]
 	public partial class Styles : ResourceDictionary
 	{
 		public Styles ()

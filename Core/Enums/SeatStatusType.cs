@@ -1,0 +1,10 @@
+namespace Calnenor.SYROREL.Core.Enums
+{
+    public enum SeatStatusType
+    {
+        Available,
+        Unavailable,
+        Selected,
+        Traveller
+    }
+}

@@ -1,0 +1,14 @@
+using Calnenor.SYROREL.Core.ViewModels;
+using MvvmCross.Forms.Presenters.Attributes;
+
+namespace Calnenor.SYROREL.UI.Pages
+{
+    [MvxContentPagePresentation(WrapInNavigationPage = true)]
+    public partial class FaqPage : BaseContentPage<FaqViewModel>
+    {
+        public FaqPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

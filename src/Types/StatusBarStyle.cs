@@ -1,0 +1,8 @@
+namespace Calnenor.SYROREL.UI.Types
+{
+    public enum StatusBarStyle
+    {
+        Light,
+        Dark
+    }
+}
