@@ -72,6 +72,7 @@ namespace Calnenor.SYROREL.Host
             switch (words.FirstOrDefault())
             {
                 case null:
+                    Run(() => { });
                     break;
                 case "tap" when target is Action tap:
                     Run(tap);
@@ -210,11 +211,15 @@ namespace Calnenor.SYROREL.Host
                     break;
                 case ZXingBarcodeImageView barcode:
                     return DrawMatrix(barcode.Matrix);
+                case Grid grid when grid.ColumnDefinitions.Count > 1:
+                    lines = grid.Children.GroupBy(Grid.GetRow).OrderBy(row => row.Key)
+                        .Select(row => string.Join(" ", row.OrderBy(Grid.GetColumn).SelectMany(Draw))).ToList();
+                    break;
+                case StackLayout stack when stack.Orientation == StackOrientation.Horizontal:
+                    lines = new List<string> { string.Join(" ", stack.Children.SelectMany(Draw)) };
+                    break;
                 default:
-                    lines = ((IElementController)element).LogicalChildren.OrderBy(Grid.GetColumn).SelectMany(Draw).ToList();
-                    if (element is StackLayout stack && stack.Orientation == StackOrientation.Horizontal
-                        || element is Grid grid && grid.ColumnDefinitions.Count > 1 && grid.RowDefinitions.Count <= 1)
-                        lines = new List<string> { string.Join(" ", lines) };
+                    lines = ((IElementController)element).LogicalChildren.SelectMany(Draw).ToList();
                     break;
             }
             // A glyph of the app's icon font is shown by its code.
