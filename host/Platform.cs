@@ -1,3 +1,4 @@
+// Stands in for the phone that hosts the app: its platform, screen and own features.
 using System;
 using System.Collections.Concurrent;
 using System.IO;

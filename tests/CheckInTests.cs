@@ -46,8 +46,12 @@ namespace Calnenor.SYROREL.Tests
             Assert.DoesNotContain("Lerato", session.Output);
 
             session.Tap("Return Home");
-            session.Tap("Trips");
-            Assert.Contains("VIEW BOARDING PASS", session.Screen);
+            Assert.Contains("VIEW BOARDING PASS", session.Tap("Trips"));
+            session.Tap("SR 301");
+            session.Tap("VIEW BOARDING PASS", 1);
+            Assert.Contains("Flight SR 301, seat ", session.Screen);
+            Assert.Contains("Johan Botha", session.Screen);
+            Assert.DoesNotContain("Lerato", session.Screen);
         }
 
         [Fact]

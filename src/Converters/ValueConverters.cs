@@ -26,10 +26,11 @@ namespace Calnenor.SYROREL.UI.Converters
         protected static string Image(string name) => $"resource://Calnenor.SYROREL.UI.Resources.Images.{name}.svg";
     }
 
+    // A leading "{}" is the XAML escape of a format that starts with a brace.
     public class StringFormatValueConverter : OneWayValueConverter
     {
         public StringFormatValueConverter() : base((value, parameter, culture) =>
-            value == null ? string.Empty : string.Format(culture, (string)parameter, value)) { }
+            value == null ? string.Empty : string.Format(culture, ((string)parameter).StartsWith("{}") ? ((string)parameter).Substring(2) : (string)parameter, value)) { }
     }
 
     // The year only when it is not the current one.
