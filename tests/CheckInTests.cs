@@ -46,6 +46,9 @@ namespace Calnenor.SYROREL.Tests
             Assert.DoesNotContain("Lerato", session.Output);
 
             session.Tap("Return Home");
+            session.Tap("Check-In");
+            Assert.Contains("SR 301", session.Screen);
+            Assert.DoesNotContain("SR 415", session.Screen);
             Assert.Contains("VIEW BOARDING PASS", session.Tap("Trips"));
             session.Tap("SR 301");
             session.Tap("VIEW BOARDING PASS", 1);

@@ -53,5 +53,29 @@ namespace Calnenor.SYROREL.Tests
             session.Tap("{F007}");
             Assert.Contains("*Trips*", session.Screen);
         }
+
+        [Fact]
+        public void CheckInRefusedByTheServerLeavesTheSeatPage()
+        {
+            var session = new PhoneSession();
+            session.AddBooking("ABC123", "Dlamini");
+            session.Tap("Trips");
+            session.Tap("SR 301");
+            void CheckIn()
+            {
+                session.Tap("CHECK-IN NOW");
+                session.Tap("<available-seat-inactive>");
+                session.Tap("CONFIRM SELECTION");
+                session.Tap("<available-seat-inactive>");
+                session.Tap("CONFIRM SELECTION");
+            }
+            CheckIn();
+            // The phone's back key leaves the success page for the flight page opened before check-in.
+            session.Command("back");
+            CheckIn();
+
+            Assert.DoesNotContain("CONFIRM SELECTION", session.Screen);
+            Assert.DoesNotContain("error:", session.Output);
+        }
     }
 }

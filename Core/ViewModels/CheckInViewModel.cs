@@ -29,8 +29,8 @@ namespace Calnenor.SYROREL.Core.ViewModels
             });
         }
 
-        /// <summary>The user's flights in their check-in window.</summary>
-        public IList<FlightItem> BookingItems => BookingManager.Trips.SelectMany(t => t.FlightItems).Where(f => f.IsCheckInOpen).ToList();
+        /// <summary>The user's flights in their check-in window, a later flight only once it shows check-in.</summary>
+        public IList<FlightItem> BookingItems => BookingManager.Trips.SelectMany(t => t.FlightItems).Where(f => f.IsCheckInOpen && !f.IsRestricted).ToList();
 
         public ICommand CheckInCommand { get; }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -127,7 +128,18 @@ namespace Calnenor.SYROREL.Core.ViewModels
             }
 
             var flightItem = Parameter.FlightItem;
-            var boardingPasses = await _kioskService.CheckIn(flightItem.Booking, flightItem.Flight, AllTravellers.Select(t => t.Seat).ToList());
+            IList<BoardingPass> boardingPasses;
+            try
+            {
+                boardingPasses = await _kioskService.CheckIn(flightItem.Booking, flightItem.Flight, AllTravellers.Select(t => t.Seat).ToList());
+            }
+            catch (InvalidOperationException)
+            {
+                // Refused (already checked in, or a seat taken meanwhile): the trips are asked for again and the seat page closes.
+                await _bookingManager.Refresh();
+                await _navigationService.Close(this);
+                return;
+            }
             await _bookingManager.Refresh();
             await _navigationService.Close(this);
             await _navigationService.Navigate<CheckInSuccessViewModel, IList<TravellerItem>>(

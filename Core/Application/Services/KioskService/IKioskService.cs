@@ -13,7 +13,10 @@ namespace Calnenor.SYROREL.Core.Application.Services.KioskService
 
         Task<SeatMap> GetSeatMap(Booking booking, Flight flight);
 
-        /// <summary>Checks in every traveller of the booking, seats[i] being Travellers[i]'s seat.</summary>
+        /// <summary>
+        /// Checks in every traveller of the booking, seats[i] being Travellers[i]'s seat; a refusal
+        /// (already checked in, a seat not free) throws InvalidOperationException.
+        /// </summary>
         Task<IList<BoardingPass>> CheckIn(Booking booking, Flight flight, IList<string> seats);
     }
 }
