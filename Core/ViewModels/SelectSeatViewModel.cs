@@ -128,20 +128,19 @@ namespace Calnenor.SYROREL.Core.ViewModels
             }
 
             var flightItem = Parameter.FlightItem;
-            IList<BoardingPass> boardingPasses;
+            IList<BoardingPass> boardingPasses = null;
             try
             {
                 boardingPasses = await _kioskService.CheckIn(flightItem.Booking, flightItem.Flight, AllTravellers.Select(t => t.Seat).ToList());
             }
             catch (InvalidOperationException)
             {
-                // Refused (already checked in, or a seat taken meanwhile): the trips are asked for again and the seat page closes.
-                await _bookingManager.Refresh();
-                await _navigationService.Close(this);
-                return;
+                // Refused (already checked in, or a seat taken meanwhile): the seat page closes with no success page.
             }
             await _bookingManager.Refresh();
             await _navigationService.Close(this);
+            if (boardingPasses == null)
+                return;
             await _navigationService.Navigate<CheckInSuccessViewModel, IList<TravellerItem>>(
                 AllTravellers.Select((t, i) => new TravellerItem(t.Index, t.Traveller, boardingPasses[i])).ToList());
         }
