@@ -1,6 +1,5 @@
 using System;
 using FFImageLoading.Svg.Forms;
-using MvvmCross.Forms.Presenters.Attributes;
 using Calnenor.SYROREL.Core.Models.CheckIn;
 using Calnenor.SYROREL.Core.ViewModels;
 using Xamarin.Forms;

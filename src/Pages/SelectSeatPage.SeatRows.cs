@@ -1,7 +1,5 @@
 using Calnenor.SYROREL.UI.Templates;
-using MvvmCross.Forms.Presenters.Attributes;
 using Calnenor.SYROREL.Core.ViewModels;
-using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -63,20 +61,6 @@ namespace Calnenor.SYROREL.UI.Pages
 
                 return row;
             });
-        }
-    }
-
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class SelectTravellerPopup : PopupPage
-    {
-
-        public SelectTravellerPopup(SelectSeatViewModel viewModel)
-        {
-            InitializeComponent();
-
-            // The popup shares the seat page's view model, so a traveller picked here is seen by
-            // the seat screen.
-            selectTravellerView.DataContext = viewModel;
         }
     }
 }

@@ -1,5 +1,4 @@
 using Calnenor.SYROREL.Core.ViewModels;
-using MvvmCross.Forms.Presenters.Attributes;
 using MvvmCross.Forms.Views;
 using Xamarin.Forms;
 
