@@ -21,31 +21,20 @@ namespace Calnenor.SYROREL.UI.Pages
         {
             var label = new Label
             {
-                FontFamily = (OnPlatform<string>)FindResource("GlyphFontFamily"),
+                FontFamily = (OnPlatform<string>)FindStaticResource("GlyphFontFamily"),
                 Text = glyph,
                 FontSize = 20,
-                TextColor = (Color)FindResource("PrimaryGrey"),
+                TextColor = (Color)FindStaticResource("PrimaryGrey"),
                 VerticalOptions = LayoutOptions.Fill,
                 VerticalTextAlignment = TextAlignment.Center,
                 HorizontalOptions = LayoutOptions.Fill,
                 HorizontalTextAlignment = TextAlignment.Center,
-                BackgroundColor = (Color)FindResource("PrimaryWhite")
+                BackgroundColor = (Color)FindStaticResource("PrimaryWhite")
             };
             // The attached column is set on the label itself, so the template places it without
             // the caller choosing a column.
             Grid.SetColumn(label, column);
             return label;
-        }
-
-        /// <summary>
-        /// Page resources take precedence over application resources; a key missing from both
-        /// throws from the application dictionary indexer.
-        /// </summary>
-        private object FindResource(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            return Application.Current.Resources[key];
         }
     }
 }
