@@ -322,7 +322,7 @@ namespace Calnenor.SYROREL.UI.Pages
             {
                 Text = "Seat selection key",
                 Style = (Style)FindStaticResource("Heading3"),
-                VerticalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("Top")
+                VerticalTextAlignment = TextAlignment.Start
             };
             Grid.SetColumnSpan(legendTitle, 2);
             legendGrid.Children.Add(legendTitle);
