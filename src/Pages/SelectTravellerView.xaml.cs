@@ -23,9 +23,9 @@ namespace Calnenor.SYROREL.UI.Pages
         {
             // Only closes when this view sits directly inside a SelectTravellerPopup; hosted
             // anywhere else, tapping leaves navigation untouched.
-            if (Parent is SelectTravellerPopup bookingSummary)
+            if (Parent is SelectTravellerPopup popup)
             {
-                await PopupNavigation.Instance.RemovePageAsync(bookingSummary);
+                await PopupNavigation.Instance.RemovePageAsync(popup);
             }
         }
     }
