@@ -128,7 +128,7 @@ namespace Calnenor.SYROREL.Host
                 return string.Join(Environment.NewLine, lines);
             toolbar.AddRange(page.ToolbarItems.Select(i => Target(i.Text, () => ((IMenuItemController)i).Activate())));
             lines.Insert(0, $"=== {page.Title} ===  {string.Join("  ", toolbar)}");
-            lines.AddRange(Draw(((IElementController)page).LogicalChildren.FirstOrDefault()));
+            lines.AddRange(Draw(page.LogicalChildren.FirstOrDefault()));
             return string.Join(Environment.NewLine, lines);
         }
 
@@ -142,9 +142,9 @@ namespace Calnenor.SYROREL.Host
                 var before = _shown;
                 _shown = shown;
                 foreach (var page in before.Except(shown))
-                    ((IPageController)page).SendDisappearing();
+                    page.SendDisappearing();
                 foreach (var page in shown.Except(before))
-                    ((IPageController)page).SendAppearing();
+                    page.SendAppearing();
                 _mainThread.Pump(limitMilliseconds: limitMilliseconds);
             }
         }
@@ -183,7 +183,7 @@ namespace Calnenor.SYROREL.Host
         }
 
         private static T Find<T>(Element element) where T : Element =>
-            element as T ?? ((IElementController)element)?.LogicalChildren.Select(Find<T>).FirstOrDefault(found => found != null);
+            element as T ?? element?.LogicalChildren.Select(Find<T>).FirstOrDefault(found => found != null);
 
         /// <summary>The visible element as lines of text; rows of a grid or horizontal stack share a line.</summary>
         private List<string> Draw(Element element)
@@ -220,7 +220,7 @@ namespace Calnenor.SYROREL.Host
                     lines = new List<string> { string.Join(" ", stack.Children.SelectMany(Draw)) };
                     break;
                 default:
-                    lines = ((IElementController)element).LogicalChildren.SelectMany(Draw).ToList();
+                    lines = element.LogicalChildren.SelectMany(Draw).ToList();
                     break;
             }
             // A glyph of the app's icon font is shown by its code.

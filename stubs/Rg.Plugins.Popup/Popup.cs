@@ -41,7 +41,7 @@ namespace Rg.Plugins.Popup.Services
             {
                 pages.Add(page);
                 page.Parent = Application.Current;
-                ((IPageController)page).SendAppearing();
+                page.SendAppearing();
                 return Task.CompletedTask;
             }
 
@@ -53,7 +53,7 @@ namespace Rg.Plugins.Popup.Services
                 {
                     return Task.FromException(new InvalidOperationException("That popup is not open."));
                 }
-                ((IPageController)page).SendDisappearing();
+                page.SendDisappearing();
                 page.Parent = null;
                 return Task.CompletedTask;
             }
