@@ -198,7 +198,7 @@ namespace Calnenor.SYROREL.Host
                     lines = new List<string> { label.FormattedText == null ? label.Text : string.Concat(label.FormattedText.Spans.Select(s => Span(s, label))) };
                     break;
                 case Button button:
-                    return new List<string> { Target(string.IsNullOrEmpty(button.Text) ? "(button)" : button.Text, (Action)button.SendClicked) };
+                    return new List<string> { Target(string.IsNullOrEmpty(button.Text) ? "(button)" : button.Text, button.SendClicked) };
                 case Entry entry:
                     return new List<string> { Target($"{entry.Placeholder}: {entry.Text}_", entry) };
                 case CheckBox checkBox:
@@ -228,14 +228,14 @@ namespace Calnenor.SYROREL.Host
                 .Select(l => string.Concat(l.Select(c => c >= '\uE000' && c <= '\uF8FF' ? $"{{{(int)c:X4}}}" : c.ToString())))
                 .ToList();
             if (tap != null)
-                lines = new List<string> { Target(string.Join(" ", lines), (Action)(() => tap.SendTapped((View)element))) };
+                lines = new List<string> { Target(string.Join(" ", lines), () => tap.SendTapped((View)element)) };
             return lines;
         }
 
         private string Span(Span span, Label label)
         {
             var tap = span.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
-            return tap == null ? span.Text : Target(span.Text, (Action)(() => tap.SendTapped(label)));
+            return tap == null ? span.Text : Target(span.Text, () => tap.SendTapped(label));
         }
 
         private static string ImageName(ImageSource source)
